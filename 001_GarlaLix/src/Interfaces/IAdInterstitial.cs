@@ -1,0 +1,7 @@
+namespace GarlaLix.Interfaces
+{
+    public interface IAdInterstitial
+    {
+        void ShowAd();
+    }
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace SelnoVo.Controls
+{
+    public class ExtendedEditorControl : Editor
+    {
+        public ExtendedEditorControl()
+        {
+           
+        }
+    }
+}
