@@ -5,11 +5,15 @@ using System;
 using GarlaLix.Models;
 using Xamarin.Forms;
 using GarlaLix.Views;
+using GarlaLix.Classes;
+using GarlaLix.Services;
 
 namespace GarlaLix
 {
     public partial class App : Application
     {
+        public static UserDetailsService UserDetails { get; } = new UserDetailsService();
+
         public App()
         {
             InitializeComponent();
@@ -24,6 +28,7 @@ namespace GarlaLix
             Global.SQLiteConnection = DependencyService.Get<ISQLite>().GetConnectionWithCreateDatabase();
             UpgradeDB();
             UpdateLikeAndUpdateTable();
+            Globals.LoginModel = DependencyService.Get<ISQLite>().GetUserLoginInfo();
         }
 
         private void UpgradeDB()

@@ -11,13 +11,15 @@ namespace GarlaLix.API
 {
     public class Postdata
     {
-        public static readonly RestClient client = new RestClient("http://luck-service.example");
+        /// <summary>The service's address: the setting GARLALIX_SERVICE_URL, or the service the app is made for.</summary>
+        public static readonly string ServiceUrl = Environment.GetEnvironmentVariable("GARLALIX_SERVICE_URL") ?? "http://luck-service.example";
+        public static readonly RestClient client = new RestClient(ServiceUrl);
 
         public static bool GetPostData(string url)
         {
             try
             {
-                RestClient webClient = new RestClient("https://luck-service.example");
+                RestClient webClient = client;
                 var request = new RestRequest(url, Method.GET);
                 ServicePointManager.MaxServicePointIdleTime = 10000;
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
@@ -35,11 +37,15 @@ namespace GarlaLix.API
         {
             try
             {
-                RestRequest request = new RestRequest("http://luck-service.example/mobluck/mobluck_getluck?");
+                RestRequest request = new RestRequest(Views.Content.GetRecordUrl);
                 request.Method = Method.GET;
                 request.AddParameter("signature", "signature");
                 request.AddParameter("lat",dailyFortuneModel.Latitude);
+                request.AddParameter("latdir", dailyFortuneModel.LatDir);
                 request.AddParameter("longi",dailyFortuneModel.Longitude);
+                request.AddParameter("longdir", dailyFortuneModel.LongDir);
+                request.AddParameter("dob", dailyFortuneModel.Dob);
+                request.AddParameter("tob", Convert.ToDateTime(dailyFortuneModel.BirthTime).ToString("H:mm"));
                 request.AddParameter("time", dailyFortuneModel.TotalDateTime);
                 request.AddParameter("utcdiff",dailyFortuneModel.Timezone);
                 request.Timeout = 60 * 1000;

@@ -9,10 +9,13 @@ using Xamarin.Forms.Xaml;
 
 namespace GarlaLix.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Home : ContentPage
     {
         private static readonly Color AccentColor = Color.FromHex("#FF890B");
+
+        private Image NavigationImage;
+        private CustomSearchBar txtSearchBox;
+        private ListView UserList;
 
         private void InitializeComponent()
         {

@@ -1,19 +1,12 @@
 using GarlaLix.Models;
 using GarlaLix.Services;
-using Locale.Resx;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace GarlaLix.Pages
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class Home : ContentPage
 	{
-		public Home()
-		{
-			InitializeComponent();
-		}
-
 		private void ContentPage_Appearing(object sender, System.EventArgs e)
 		{
 			// A fresh view model is bound on every appearance.

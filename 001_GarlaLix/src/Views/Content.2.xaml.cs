@@ -6,7 +6,7 @@ namespace GarlaLix.Views
     /// Kept with a trailing "?" so callers can append query parameters directly. It is static and
     /// not readonly, so any assignment changes the address for every Content page in the process.
     /// </summary>
-    public static string GetRecordUrl = "http://luck-service.example/mobluck/mobluck_getluck?";
+    public static string GetRecordUrl = API.Postdata.ServiceUrl + "/mobluck/mobluck_getluck?";
 
     /// <summary>
     /// Binds each x:Name in Content.xaml to its field. Every string must match its x:Name exactly,

@@ -1,5 +1,5 @@
 using GarlaLix.Classes;
-using GarlaLix.Models.UserDataModel;
+using static GarlaLix.Models.UserDataModel;
 using GarlaLix.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

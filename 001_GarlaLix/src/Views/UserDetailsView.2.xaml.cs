@@ -1,6 +1,5 @@
 using System.Timers;
 using Xamarin.Forms;
-using GarlaLix.ViewModels.HomeSection;
 using static GarlaLix.Models.UserDataModel;
 using GarlaLix.Interfaces;
 using GarlaLix.Models;

@@ -1,8 +1,6 @@
-using GarlaLix.Extensions;
 using GarlaLix.Interfaces;
-using GarlaLix.Models.AstroCityModel;
-using GarlaLix.Models.AstroCountryModel;
-using GarlaLix.Models.UserDataModel;
+using GarlaLix.Models;
+using static GarlaLix.Models.UserDataModel;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,8 +16,8 @@ namespace GarlaLix.Views
         #region "Variables"
 
         private UserData _userData = new UserData();
-        private List<AstroCity> _cityList = new List<AstroCity>();
-        private List<AstroCountry> _countryList = new List<AstroCountry>();
+        private List<City> _cityList = new List<City>();
+        private List<Country> _countryList = new List<Country>();
         private bool _isUserData = false;
 
         #endregion "Variables"

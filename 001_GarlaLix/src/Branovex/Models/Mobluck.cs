@@ -324,7 +324,7 @@ namespace Branovex.Models
         private static decimal GetMercTrans(CalcManager.BasicAstroFactors bbasics, CalcManager.BasicAstroFactors curbasics)
         {
             Sign bplsg = bbasics.GetPlanetSign(PlanetEnu.Moon);
-            Sign plsg = curbasics.GetPlanetSign(PlanetEnu.Saturn);
+            Sign plsg = curbasics.GetPlanetSign(PlanetEnu.Mercury);
 
             int cnt = GetTransitCounting(bplsg, plsg);
 
@@ -583,7 +583,7 @@ namespace Branovex.Models
             List<int> suggested = new List<int>();
             string res = "";
 
-            Sign signgiven = (Sign)Enum.Parse(typeof(Sign), brashi.ToUpper());
+            Sign signgiven = (Sign)Enum.Parse(typeof(Sign), brashi, true);
             double tzoneread = Double.Parse(date.ToString("zzz").Replace(":", "."));
             Calculator202x.Calculator.LongitudeEastWest eastwest;
             if (tzoneread >= 0)

@@ -43,7 +43,7 @@ namespace GarlaLix.Views.PopUpPage
         {
             UpdateLikeCount();
             await PopupNavigation.Instance.PopAsync();
-            await PopupNavigation.Instance.PushAsync(new RateAppPopUp(), true);
+            await PopupNavigation.Instance.PushAsync(new RatingUsPop(), true);
         }
 
         //When User Click Can't Decide

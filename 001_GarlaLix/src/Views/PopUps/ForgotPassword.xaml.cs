@@ -1,5 +1,6 @@
 using GarlaLix.API;
 using GarlaLix.Classes;
+using GarlaLix.Views.PopUpPage;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Linq;

@@ -2,7 +2,7 @@ using GarlaLix.API;
 using GarlaLix.Classes;
 using GarlaLix.Models;
 using GarlaLix.Models.AstroAPIModel;
-using GarlaLix.YouTubeAuth;
+using GarlaLix.Views.PopUpPage;
 using AsyncAwaitBestPractices;
 using Rg.Plugins.Popup.Services;
 using System;

@@ -1,7 +1,7 @@
 using GarlaLix.API;
 using GarlaLix.Classes;
 using GarlaLix.Models;
-using GarlaLix.YouTubeAuth;
+using GarlaLix.Views.PopUpPage;
 using AsyncAwaitBestPractices;
 using System;
 using System.Linq;
@@ -71,7 +71,7 @@ namespace GarlaLix.Views.Screen
 
                 userLoginInfo.Name = name.Trim();
                 userLoginInfo.EmailId = email.Trim();
-                userLoginInfo.Password = Encryption.Encrypt(password.Trim(), "Sorry, can't share the password");
+                userLoginInfo.Password = Encryption.Encrypt(password.Trim(), "ENCRYPTION_KEY_PLACEHOLDER");
                 userLoginInfo.Platform = AuthPlatform.Email;
 
                 if (await SignUpStep1(userLoginInfo))
