@@ -22,7 +22,7 @@ namespace GarlaLix.Droid
         string copyToLocationPath;
         public SQLiteConnection GetConnectionWithCreateDatabase()
         {
-            var connection = connectionAsync().IsCompleted;
+            Task.Run(connectionAsync).Wait();
 
             con = new SQLiteConnection(copyToLocationPath, true);
             return con;

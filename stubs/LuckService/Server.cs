@@ -78,9 +78,9 @@ namespace LuckService
                 if (answer == null)
                     status = 404;
             }
-            catch (Exception ex) when (ex is FormatException || ex is ArgumentException || ex is JsonException)
+            catch (Exception ex)
             {
-                status = 400;
+                status = ex is FormatException || ex is ArgumentException || ex is JsonException ? 400 : 500;
                 answer = new { error = true, message = ex.Message };
             }
             var bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer));

@@ -29,21 +29,8 @@ namespace GarlaLix.Models
     }
 
     // A row of UserEnteries, with the moment whose luck is asked for.
-    public class DailyFortuneModel
+    public class DailyFortuneModel : UserDataModel.UserData
     {
-        public int Id { get; set; }
-        public string Name { get; set; }
-        public string Dob { get; set; }
-        public string BirthTime { get; set; }
-        public bool Gender { get; set; }
-        public string City { get; set; }
-        public string Country { get; set; }
-        public string Longitude { get; set; }
-        public string LongDir { get; set; }
-        public string Latitude { get; set; }
-        public string LatDir { get; set; }
-        public string Timezone { get; set; }
-        public bool Active { get; set; }
         /// <summary>The moment to judge, "d MMM yyyy H:mm".</summary>
         public string TotalDateTime { get; set; }
     }

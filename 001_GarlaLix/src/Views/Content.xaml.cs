@@ -69,7 +69,7 @@ namespace GarlaLix.Views
                     if (!Sections.TryGetValue(score.Key, out string section))
                         continue;
                     this.FindByName<Label>(section + "Title").Text = score.Value.Name;
-                    this.FindByName<Label>(section + "Label").Text = score.Value.Score + "%";
+                    this.FindByName<Label>(section + "Label").Text = score.Value.Score.ToString("0.##") + "%";
                     this.FindByName<ProgressBar>(section + "Bar").Progress = (double)score.Value.Score / 100;
                 }
             }

@@ -106,7 +106,7 @@ namespace Branovex.Models
                     lukscore = 100;
 
                 string note = "";
-                if (lukscore > 90)
+                if (lukscore >= 90)
                 {
                     note = "This is a very lucky time for you. The panchang has yogas that will support the strong yogas in your kundli. Fortune is favoring you right now. Take decisive action and there are strong chances of reaping the benefits.";
                 }
