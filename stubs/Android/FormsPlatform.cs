@@ -8,6 +8,7 @@ using System.IO.IsolatedStorage;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Threading.Tasks;
@@ -26,6 +27,7 @@ namespace Xamarin.Forms
             Device.Info = new Platform.Android.DeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, Platform.Android.SystemResourcesProvider>();
+            DependencyService.Register<IDeserializer, Platform.Android.Deserializer>();
             // Scans the loaded assemblies, the app's [assembly: Dependency] registrations among them.
             Registrar.RegisterAll(new Type[0]);
         }
@@ -204,6 +206,27 @@ namespace Xamarin.Forms.Platform.Android
     class SystemResourcesProvider : ISystemResourcesProvider
     {
         public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+    }
+
+    // Application.Properties, kept in the app's files folder as a phone keeps them.
+    class Deserializer : IDeserializer
+    {
+        static string PropertyStore => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PropertyStore.forms");
+
+        public Task<IDictionary<string, object>> DeserializePropertiesAsync()
+        {
+            if (!File.Exists(PropertyStore))
+                return Task.FromResult<IDictionary<string, object>>(null);
+            using (var stream = File.OpenRead(PropertyStore))
+                return Task.FromResult((IDictionary<string, object>)new DataContractSerializer(typeof(Dictionary<string, object>)).ReadObject(stream));
+        }
+
+        public Task SerializePropertiesAsync(IDictionary<string, object> properties)
+        {
+            using (var stream = File.Create(PropertyStore))
+                new DataContractSerializer(typeof(Dictionary<string, object>)).WriteObject(stream, new Dictionary<string, object>(properties));
+            return Task.CompletedTask;
+        }
     }
 
     class DeviceInfo : Xamarin.Forms.Internals.DeviceInfo

@@ -60,7 +60,9 @@ namespace GarlaLix.Tests
             var until = DateTime.Now.AddMilliseconds(milliseconds);
             while (!condition())
             {
-                Assert.True(DateTime.Now < until, "timed out; screen:\n" + ScreenText);
+                // The screen is read only on timing out: the app may still be changing it off the main thread.
+                if (DateTime.Now >= until)
+                    Assert.Fail("timed out; screen:\n" + ScreenText);
                 Thread.Sleep(20);
             }
         }
