@@ -22,19 +22,15 @@ namespace GarlaLix.Tests
 {
     public class AccountTests
     {
-        internal static IEnumerable<Element> Descendants(Element root) =>
-            new[] { root }.Concat(((IElementController)root).LogicalChildren.SelectMany(Descendants));
-
         internal static void Click(Element view, string name) => ((IButtonController)view.FindByName<Button>(name)).SendClicked();
 
         // Taps the view that takes the taps around the label showing text, as Home's Login and Sync buttons.
         static void TapText(Element root, string text)
         {
-            Element element = Descendants(root).OfType<Label>().First(l => l.Text == text);
+            Element element = root.Descendants().OfType<Label>().First(l => l.Text == text);
             while (!((View)element).GestureRecognizers.Any())
                 element = element.Parent;
-            foreach (var g in ((View)element).GestureRecognizers.OfType<TapGestureRecognizer>())
-                g.SendTapped((View)element);
+            TestPhone.Tap((View)element);
         }
 
         internal static string Printed(Action act)
@@ -54,7 +50,7 @@ namespace GarlaLix.Tests
         {
             TapText(TestPhone.DetailPage, "Login");
             var login = Assert.IsType<Login>(TestPhone.TopPage);
-            var (signIn, signUp) = (Descendants(login).OfType<SignIn>().Single(), Descendants(login).OfType<SignUp>().Single());
+            var (signIn, signUp) = (login.Descendants().OfType<SignIn>().Single(), login.Descendants().OfType<SignUp>().Single());
             // Each sets its texts off the main thread as it opens; the user types after that.
             TestPhone.WaitFor(() => signIn.FindByName<Button>("EmailLogIn").Text == "SIGN IN" && signUp.FindByName<Button>("ButtonContinue").Text == "SIGN UP");
             return (signIn, signUp);

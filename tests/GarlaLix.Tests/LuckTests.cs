@@ -56,8 +56,7 @@ namespace GarlaLix.Tests
             var list = home.Content.Descendants().OfType<ListView>().Single();
             var cell = (ViewCell)list.TemplatedItems[0];
             var viewGrid = cell.View.Descendants().OfType<Image>().Single(i => ((FileImageSource)i.Source).File == "IconView.png").Parent;
-            foreach (var g in ((View)viewGrid).GestureRecognizers.OfType<TapGestureRecognizer>())
-                g.SendTapped((View)viewGrid);
+            TestPhone.Tap((View)viewGrid);
             TestPhone.WaitFor(() => TestPhone.DetailPage is Content page && PopupNavigation.Instance.PopupStack.Count == 0
                 && (page.FindByName<Label>("OverLuckLabel").Text != null || page.FindByName<Grid>("NoDataGrid").IsVisible));
             return (Content)TestPhone.DetailPage;

@@ -17,16 +17,7 @@ namespace GarlaLix.Tests
 {
     public class PersonsTests
     {
-        static IEnumerable<Element> Tree(Element element) =>
-            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Tree));
-
-        static T Find<T>(Element root) => Tree(root).OfType<T>().Single();
-
-        static void Tap(View view)
-        {
-            foreach (var g in view.GestureRecognizers.OfType<TapGestureRecognizer>())
-                g.SendTapped(view);
-        }
+        static T Find<T>(Element root) => root.Descendants().OfType<T>().Single();
 
         static Home Home => (Home)TestPhone.DetailPage;
 
@@ -57,26 +48,26 @@ namespace GarlaLix.Tests
             var selectCity = Assert.IsType<SelectCityPage>(((UserDetailsPageViewModel)TestPhone.DetailPage.BindingContext).View);
             selectCity.FindByName<SearchBar>("txtSearchBox").Text = search;
             var row = selectCity.FindByName<ListView>("cityListView").TemplatedItems.Single(c => ((City)c.BindingContext).Name == city);
-            Tap((View)((ViewCell)row).View.LogicalChildren.Single());
+            TestPhone.Tap((View)((ViewCell)row).View.LogicalChildren.Single());
             return Form;
         }
 
         static void PickDate(UserDetailsView form, DateTime date)
         {
-            Tap(form.FindByName<View>("txtDate"));
+            TestPhone.Tap(form.FindByName<View>("txtDate"));
             form.FindByName<DatePicker>("DatePicker").Date = date;
         }
 
         static void PickTime(UserDetailsView form, TimeSpan time)
         {
-            Tap(form.FindByName<View>("txtTime"));
+            TestPhone.Tap(form.FindByName<View>("txtTime"));
             var timePicker = form.FindByName<TimePicker>("TimePicker");
             timePicker.Time = time;
             timePicker.Unfocus();
         }
 
         static Grid RowButton(string name, ICommand command) =>
-            Tree(Find<ListView>(Home).TemplatedItems.Single(c => ((UserData)c.BindingContext).Name == name)).OfType<Grid>()
+            Find<ListView>(Home).TemplatedItems.Single(c => ((UserData)c.BindingContext).Name == name).Descendants().OfType<Grid>()
                 .Single(g => g.Behaviors.OfType<ViewTappedButtonBehavior>().Any(b => b.Command == command));
 
         [Fact]
@@ -109,11 +100,11 @@ namespace GarlaLix.Tests
             TestPhone.StartNew();
             var form = OpenNewForm();
             Type(form, "txtName", "Meera");
-            Tap(form.FindByName<RadioButtonKit>("radioBtnFemale"));
+            TestPhone.Tap(form.FindByName<RadioButtonKit>("radioBtnFemale"));
             PickDate(form, new DateTime(1990, 3, 5));
             PickTime(form, new TimeSpan(14, 30, 0));
             form = PickCity(form, "york", "New York");
-            Tap(form.FindByName<Frame>("FrameLatDir"));
+            TestPhone.Tap(form.FindByName<Frame>("FrameLatDir"));
             Submit(form);
 
             Assert.Equal(new[] { "Meera" }, Names);
@@ -176,12 +167,12 @@ namespace GarlaLix.Tests
 
             var longDir = form.FindByName<Label>("LongDir");
             var latDir = form.FindByName<Label>("LatDir");
-            Tap(form.FindByName<Frame>("FrameLongDir"));
-            Tap(form.FindByName<Frame>("FrameLatDir"));
+            TestPhone.Tap(form.FindByName<Frame>("FrameLongDir"));
+            TestPhone.Tap(form.FindByName<Frame>("FrameLatDir"));
             Assert.Equal(new[] { "W", "S" }, new[] { longDir.Text, latDir.Text });
-            Tap(form.FindByName<Frame>("FrameLongDir"));
-            Tap(form.FindByName<Frame>("FrameLatDir"));
-            Tap(form.FindByName<Frame>("FrameLatDir"));
+            TestPhone.Tap(form.FindByName<Frame>("FrameLongDir"));
+            TestPhone.Tap(form.FindByName<Frame>("FrameLatDir"));
+            TestPhone.Tap(form.FindByName<Frame>("FrameLatDir"));
             Assert.Equal(new[] { "E", "S" }, new[] { longDir.Text, latDir.Text });
             Submit(form);
 
@@ -198,8 +189,8 @@ namespace GarlaLix.Tests
             Type(form, "txtName", "Kiran");
             PickDate(form, new DateTime(2001, 7, 9));
             Type(form, "txtCountry", "Nowhere");
-            Tap(form.FindByName<Frame>("FrameLongDir"));
-            Tap(form.FindByName<Frame>("FrameLatDir"));
+            TestPhone.Tap(form.FindByName<Frame>("FrameLongDir"));
+            TestPhone.Tap(form.FindByName<Frame>("FrameLatDir"));
 
             form.FindByName<Entry>("txtBirthPlace").Focus();
             var page = (UserDetailsPageViewModel)TestPhone.DetailPage.BindingContext;
@@ -230,7 +221,7 @@ namespace GarlaLix.Tests
             TestPhone.Restart();
             var home = (HomeViewModel)Home.BindingContext;
 
-            Tap(RowButton("Asha", home.EditUserHoroscopeCommand));
+            TestPhone.Tap(RowButton("Asha", home.EditUserHoroscopeCommand));
             var form = Form;
             Assert.Equal(new[] { "Asha", "1 Jan 1980", "2:30 PM", "Mumbai,India", "72.88" },
                 new[] { "txtName", "txtDate", "txtTime", "txtBirthPlace", "txtLong" }.Select(n => form.FindByName<Entry>(n).Text));
@@ -240,7 +231,7 @@ namespace GarlaLix.Tests
             Assert.Contains("1 | Asha | 1 Jan 1980 | 11:45 PM", TestPhone.ScreenText);
 
             home = (HomeViewModel)Home.BindingContext;
-            Tap(RowButton("Rahul", home.DeleteUserHoroscopeCommand));
+            TestPhone.Tap(RowButton("Rahul", home.DeleteUserHoroscopeCommand));
             Assert.Equal(new[] { "Asha" }, Names);
             Assert.DoesNotContain("Rahul", TestPhone.ScreenText);
             Assert.Equal(new[] { "Asha" }, GetUserDataInfo().Select(u => u.Name));

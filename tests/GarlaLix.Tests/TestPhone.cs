@@ -54,6 +54,13 @@ namespace GarlaLix.Tests
 
         public static string ScreenText => string.Join("\n", Launcher.Phone.Screen());
 
+        /// <summary>A tap on the view, as its tap gesture recognizers get it.</summary>
+        public static void Tap(View view)
+        {
+            foreach (var g in view.GestureRecognizers.OfType<TapGestureRecognizer>())
+                g.SendTapped(view);
+        }
+
         /// <summary>Waits for work the app runs off the main thread (service calls) to show its result.</summary>
         public static void WaitFor(Func<bool> condition, int milliseconds = 10000)
         {
