@@ -114,8 +114,6 @@ namespace Xamarin.Forms.Platform.Android
             e.Result = true;
         }
 
-        static bool IsShown(Page page) => page.Parent != null && page.Parent.Parent != null || page.Parent is Application;
-
         void OnDetailChanging(object sender, PropertyChangingEventArgs e)
         {
             var flyoutPage = (FlyoutPage)sender;
