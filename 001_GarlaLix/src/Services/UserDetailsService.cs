@@ -8,12 +8,13 @@ namespace GarlaLix.Services
     /// </summary>
     public class UserDetailsService
     {
-        readonly MyUserInformationList _myUserInformationList = new MyUserInformationList();
+        /// <summary>The list as last loaded.</summary>
+        public MyUserInformationList MyUserInformationList { get; } = new MyUserInformationList();
 
         /// <summary>Reloads the saved persons, numbered from 1.</summary>
         public MyUserInformationList GetMyUserInformationList()
         {
-            var list = _myUserInformationList.UserInformationList;
+            var list = MyUserInformationList.UserInformationList;
             list.Clear();
             int num = 1;
             foreach (var userData in UserDataModel.GetUserDataInfo())
@@ -21,7 +22,7 @@ namespace GarlaLix.Services
                 userData.Num = num++;
                 list.Add(userData);
             }
-            return _myUserInformationList;
+            return MyUserInformationList;
         }
     }
 }

@@ -25,7 +25,8 @@ namespace GarlaLix.ViewModel
             bool signedIn = Globals.LoginModel != null && Globals.LoginModel.Active;
             LoginGridVisible = !signedIn;
             SyncGridVisible = signedIn;
-            UserDetails = App.UserDetails.GetMyUserInformationList().UserInformationList;
+            // Home has just loaded the list as it appeared.
+            UserDetails = App.UserDetails.MyUserInformationList.UserInformationList;
 
             SearchCommand = new Command<string>(Search);
             AddUserCommand = new Command(async () => await _navigation.PushAsync(new UserDetailsPage()));
