@@ -32,6 +32,7 @@ namespace GarlaLix.Droid
         {
             copyToLocationPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), fileName);
             Stream input = await FileSystem.OpenAppPackageFileAsync(fileName);
+            input.Dispose();
             if (!File.Exists(copyToLocationPath))
             {
                 using (Stream assetStream = await FileSystem.OpenAppPackageFileAsync(fileName))
@@ -108,6 +109,7 @@ namespace GarlaLix.Droid
         string countryname;
         public string GetCountryName(int countryid)
         {
+            countryname = null;
             var sqlquery = "SELECT name FROM astrocountry Where id=" + countryid.ToString();
             var data = con.Query<Country>(sqlquery);
             foreach (var d in data)

@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
+using GarlaLix.API;
 using GarlaLix.Models;
 using GarlaLix.ViewModel;
 using GarlaLix.Views;
@@ -14,6 +16,8 @@ using GarlaLix.Views.PopUps;
 using GarlaLix.Views.Screen;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
+using RestSharp;
+using RestSharp.Authenticators;
 using Xamarin.Forms;
 using Xunit;
 using static GarlaLix.Models.UserDataModel;
@@ -51,7 +55,7 @@ namespace GarlaLix.Tests
             TapText(TestPhone.DetailPage, "Login");
             var login = Assert.IsType<Login>(TestPhone.TopPage);
             var (signIn, signUp) = (login.Descendants().OfType<SignIn>().Single(), login.Descendants().OfType<SignUp>().Single());
-            // Each sets its texts off the main thread as it opens; the user types after that.
+            // Each sets its texts on the main thread as it opens; the user types after that.
             TestPhone.WaitFor(() => signIn.FindByName<Button>("EmailLogIn").Text == "SIGN IN" && signUp.FindByName<Button>("ButtonContinue").Text == "SIGN UP");
             return (signIn, signUp);
         }
@@ -86,6 +90,28 @@ namespace GarlaLix.Tests
             Click(signIn, "EmailLogIn");
             TestPhone.WaitFor(() => TestPhone.TopPage is SideBar sideBar && ((NavigationPage)sideBar.Detail).CurrentPage?.BindingContext is HomeViewModel);
             TestPhone.Restart();
+        }
+
+        // What another phone of the same account does just as the app's request to the resource leaves, once.
+        sealed class Meanwhile : IAuthenticator, IDisposable
+        {
+            readonly Method _method;
+            readonly string _resource;
+            Action _act;
+
+            public Meanwhile(Method method, string resource, Action act)
+            {
+                (_method, _resource, _act) = (method, resource, act);
+                Postdata.client.Authenticator = this;
+            }
+
+            public void Authenticate(IRestClient client, IRestRequest request)
+            {
+                if (request.Method == _method && request.Resource == _resource)
+                    Interlocked.Exchange(ref _act, null)?.Invoke();
+            }
+
+            public void Dispose() => Postdata.client.Authenticator = null;
         }
 
         [Fact]
@@ -133,6 +159,13 @@ namespace GarlaLix.Tests
             Assert.Contains("Thank you for signing up", Alert());
             Click(signUp, "ButtonContinue");
             Assert.Equal("Someone's already using that email.", Alert());
+            // another phone takes the email between the app's check and its request: the service creates no account
+            Fill(signUp, "noor@example.org", "pw", "Noor");
+            using (new Meanwhile(Method.POST, "api/user", () => TestPhone.Service.Accounts["noor@example.org"] = new LuckService.Account { Info = new UserLoginInfo() }))
+            {
+                Click(signUp, "ButtonContinue");
+                Assert.StartsWith("Sorry! We couldn't create your account.", Alert());
+            }
 
             Fill(signIn, "", "pw");
             Click(signIn, "EmailLogIn");
@@ -189,6 +222,12 @@ namespace GarlaLix.Tests
                 Assert.StartsWith("We processed your password recovery request!", Alert());
             });
             Assert.Contains("Mail to lena@example.org: reset your password at ", mail);
+            // the account is closed from another phone just before the mail would go: the service sends none
+            using (new Meanwhile(Method.POST, "api/user/forgotpassword", () => TestPhone.Service.Accounts.Remove("lena@example.org")))
+            {
+                Recover("lena@example.org");
+                Assert.StartsWith("Sorry! We couldn't send you a password retrieval link", Alert());
+            }
 
             Environment.SetEnvironmentVariable("GARLALIX_AIRPLANE_MODE", "1");
             Recover("lena@example.org");

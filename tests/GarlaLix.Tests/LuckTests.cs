@@ -145,6 +145,12 @@ namespace GarlaLix.Tests
             Assert.DoesNotContain(8, list);
             Assert.DoesNotContain(12, list);
 
+            // on a phone set to French, whose decimal separator is a comma
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+            try { Assert.Equal(numbers, Mobluck.GetLuckyNum("aries", date)); }
+            finally { CultureInfo.CurrentCulture = culture; }
+
             Assert.Equal("Orange, Yellow, Black", Mobluck.GetLuckyColor("1, 12,10"));
             Assert.Equal(list.Count, Mobluck.GetLuckyColor(numbers).Split(", ").Length);
 

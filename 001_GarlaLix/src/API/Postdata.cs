@@ -12,7 +12,7 @@ namespace GarlaLix.API
     public class Postdata
     {
         /// <summary>The service's address: the setting GARLALIX_SERVICE_URL, or the service the app is made for.</summary>
-        public static readonly string ServiceUrl = Environment.GetEnvironmentVariable("GARLALIX_SERVICE_URL") ?? "http://luck-service.example";
+        public static readonly string ServiceUrl = Environment.GetEnvironmentVariable("GARLALIX_SERVICE_URL") ?? "https://luck-service.example";
         public static readonly RestClient client = new RestClient(ServiceUrl);
 
         public static bool GetPostData(string url)

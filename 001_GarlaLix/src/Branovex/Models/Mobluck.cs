@@ -510,18 +510,19 @@ namespace Branovex.Models
         {
             Vimshottari vm = new Vimshottari(bbasics, Vimshottari.YearOpt.Sookshma);
             List<Element> elm = vm.Compute();
+            DateTime curtime = curbasics.CalcBase.BirthDetails.GetBirthDate();
             Element crr = null;
             foreach (var l in elm)
             {
-                if (l.End >= DateTime.Now)
+                if (l.End >= curtime)
                 {
                     foreach (var m in l.Child)
                     {
-                        if (m.End >= DateTime.Now)
+                        if (m.End >= curtime)
                         {
                             foreach (var p in m.Child)
                             {
-                                if (p.End >= DateTime.Now)
+                                if (p.End >= curtime)
                                 {
                                     crr = p;
                                     break;
@@ -584,7 +585,7 @@ namespace Branovex.Models
             string res = "";
 
             Sign signgiven = (Sign)Enum.Parse(typeof(Sign), brashi, true);
-            double tzoneread = Double.Parse(date.ToString("zzz").Replace(":", "."));
+            double tzoneread = Double.Parse(date.ToString("zzz").Replace(":", "."), CultureInfo.InvariantCulture);
             Calculator202x.Calculator.LongitudeEastWest eastwest;
             if (tzoneread >= 0)
                 eastwest = Calculator202x.Calculator.LongitudeEastWest.East;

@@ -18,7 +18,7 @@ namespace GarlaLix.Views.Forms
 
         public async Task LoadInterface()
         {
-            await Task.Run(() =>
+            await Device.InvokeOnMainThreadAsync(() =>
             {
                 NavHead.Text = "GarlaLix";
                 SubHead.Text = "Log In";

@@ -4,6 +4,7 @@ using System;
 using AsyncAwaitBestPractices;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Pages;
 
@@ -20,7 +21,7 @@ namespace GarlaLix.Views.PopUpPage
 
         public async Task LoadInterface()
         {
-            await Task.Run(() =>
+            await Device.InvokeOnMainThreadAsync(() =>
             {
                 lblHeading.Text = "GarlaLix";
                 lblSubheading.Text = "Do you like GarlaLix?";

@@ -19,7 +19,7 @@ namespace GarlaLix.Views.PopUpPage
 
         public async Task LoadInterface()
         {
-            await Task.Run(() =>
+            await Device.InvokeOnMainThreadAsync(() =>
             {
                 lblHeading.Text = "Update Available";
                 lblSubheading.Text = "There's a new version avaialble.";

@@ -23,7 +23,7 @@ namespace GarlaLix.Views.Screen
 
         public async Task LoadInterface()
         {
-            await Task.Run(() =>
+            await Device.InvokeOnMainThreadAsync(() =>
             {
                 signInHeadingLbl.Text = "Please Sign In";
                 EmailId.Text = "Email ID";

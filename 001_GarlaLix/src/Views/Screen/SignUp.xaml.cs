@@ -17,7 +17,7 @@ namespace GarlaLix.Views.Screen
     {
         public async Task LoadInterface()
         {
-            await Task.Run(() =>
+            await Device.InvokeOnMainThreadAsync(() =>
             {
                 //SubHeading
                 signUpHeadingLbl.Text = "SignUp & Become a Member";
@@ -103,6 +103,11 @@ namespace GarlaLix.Views.Screen
                     {
                         return true;
                     }
+                }
+                else
+                {
+                    Globals.ClosePopup();
+                    await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", "Sorry! We couldn't create your account." + Environment.NewLine + "Please try again later."));
                 }
             }
             catch (Exception ex)
