@@ -35,7 +35,7 @@ namespace GarlaLix.Tests
             Assert.Equal(moment.ToString("d MMM yyyy"), page.FindByName<Label>("CurrentDate").Text);
             Assert.Equal(moment.ToString("h:mm tt"), page.FindByName<Label>("CurrentTime").Text);
             Assert.Equal(expected.Item2 + "%", page.FindByName<Label>("OverLuckLabel").Text);
-            Assert.Equal(expected.Item2 + "%", page.FindByName<Label>("OverluckBiglabel").Text);
+            Assert.Equal(expected.Item2 + "%", page.FindByName<Label>("OverLuckBigLabel").Text);
             Assert.Equal(expected.Item2 / 100.0, page.FindByName<ProgressBar>("OverLuckBar").Progress, 6);
             Assert.Equal(expected.Item3, page.FindByName<Label>("OverLuckText").Text);
             var sections = new[] { "Moon", "Tara", "Running", "Jupiter", "Saturn", "Mars", "Mercury", "Week", "Tithi", "Karan", "Yoga", "Chogadia", "Hora", "Rahukaal", "Bhadra", "Panchak" };

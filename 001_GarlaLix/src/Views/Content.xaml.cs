@@ -59,7 +59,7 @@ namespace GarlaLix.Views
                 return;
 
             OverLuckLabel.Text = result.Luck + "%";
-            OverluckBiglabel.Text = result.Luck + "%";
+            OverLuckBigLabel.Text = result.Luck + "%";
             OverLuckBar.Progress = result.Luck / 100.0;
             OverLuckText.Text = result.Note;
             foreach (var scores in result.Scores)
