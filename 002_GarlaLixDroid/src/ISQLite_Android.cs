@@ -22,13 +22,13 @@ namespace GarlaLix.Droid
         string copyToLocationPath;
         public SQLiteConnection GetConnectionWithCreateDatabase()
         {
-            Task.Run(connectionAsync).Wait();
+            Task.Run(CopyDatabaseAsync).Wait();
 
             con = new SQLiteConnection(copyToLocationPath, true);
             return con;
         }
 
-        public async Task connectionAsync()
+        public async Task CopyDatabaseAsync()
         {
             copyToLocationPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), fileName);
             Stream input = await FileSystem.OpenAppPackageFileAsync(fileName);
@@ -58,8 +58,7 @@ namespace GarlaLix.Droid
         public List<Country> GetCountries()
         {
             var sqlquery = "SELECT * FROM astrocountry";
-            var getCityList = con.Query<Country>(sqlquery);
-            return getCityList;
+            return con.Query<Country>(sqlquery);
         }
         /// <summary>
         /// Gets the city by name.
@@ -70,40 +69,34 @@ namespace GarlaLix.Droid
         {
             var sqlquery = "SELECT id, CountryID, name,longitude,latitude,latDir,longDir,gmtdiff FROM astrocity WHERE  name Like ?";
 
-            GetDirection getCityList = con.FindWithQuery<GetDirection>(sqlquery, "%" + str + "%");
-            return getCityList;
+            return con.FindWithQuery<GetDirection>(sqlquery, "%" + str + "%");
         }
         public List<City> GetCities(int countryId)
         {
             var sqlquery = String.Format("SELECT * FROM astrocity where countryID={0}", countryId);
-            var getCityList = con.Query<City>(sqlquery);
-            return getCityList;
+            return con.Query<City>(sqlquery);
         }
         public List<Country> GetCountryList(string str)
         {
             var sqlquery = "SELECT id, name,gmtDiff FROM astrocountry WHERE name LIKE ?";
-            var getCountryList = con.Query<Country>(sqlquery, str + "%");
-            return getCountryList;
+            return con.Query<Country>(sqlquery, str + "%");
         }
         public List<City> GetCityList(int id)
         {
             var sqlquery = "SELECT id,name,longitude,longDir,latitude,latDir,countryID,gmtdiff FROM astrocity WHERE  countryID ='" + id.ToString() + "'";
-            var getCountryList = con.Query<City>(sqlquery);
-            return getCountryList;
+            return con.Query<City>(sqlquery);
         }
         public List<City> FindDirection(string str)
         {
             var sqlquery = "SELECT id, CountryID, name,longitude,latitude,latDir,longDir,gmtdiff FROM astrocity WHERE  name Like ?";
-            var getCityList = con.Query<City>(sqlquery, "%" + str + "%");
-            return getCityList;
+            return con.Query<City>(sqlquery, "%" + str + "%");
         }
 
 
         public City GetDirectionById(int Id)
         {
             var sqlquery = "SELECT id, CountryID,name,longitude,latitude,latDir,longDir,gmtdiff FROM astrocity WHERE  id ='" + Id.ToString() + "'";
-            City getCityList = con.FindWithQuery<City>(sqlquery);
-            return getCityList;
+            return con.FindWithQuery<City>(sqlquery);
         }
 
         string countryname;
@@ -124,8 +117,7 @@ namespace GarlaLix.Droid
             try
             {
                 var sqlquery = "SELECT * FROM UserEnteries;";
-                var getData = con.Query<UserDataModel.UserData>(sqlquery);
-                return getData;
+                return con.Query<UserDataModel.UserData>(sqlquery);
             }
             catch (Exception exception)
             {
@@ -139,8 +131,7 @@ namespace GarlaLix.Droid
             try
             {
                 var sqlquery = "SELECT * FROM UserEnteries;";
-                var getData = con.Query<DailyFortuneModel>(sqlquery);
-                return getData;
+                return con.Query<DailyFortuneModel>(sqlquery);
             }
             catch (Exception exception)
             {
@@ -152,42 +143,35 @@ namespace GarlaLix.Droid
         public int DeleteUser(int id)
         {
             var sqlquery = "DELETE FROM userenteries WHERE id=" + id.ToString();
-            var deleteData = con.Execute(sqlquery);
-            return deleteData;
-
+            return con.Execute(sqlquery);
         }
         public int InsertUserLoginInfo()
         {
             var sqlquery = "INSERT INTO UserLoginDetails(Name,EmailId,Active)VALUES(@Name,@EmailId,@Active);";
-            var userData = new object[] {
+            var loginData = new object[] {
                                 Globals.LoginModel.Name,
                                 Globals.LoginModel.EmailId,
                                 Globals.LoginModel.Active
             };
-            var insertUser = con.Execute(sqlquery, userData);
-            return insertUser;
+            return con.Execute(sqlquery, loginData);
         }
 
         public int UpdateUserLoginInfo()
         {
-            string sqlquery = null;
+            string sqlquery = "UPDATE UserLoginDetails SET Name=@Name, EmailId=@EmailId, Active=@Active";
 
-            sqlquery = "UPDATE UserLoginDetails SET Name=@Name, EmailId=@EmailId, Active=@Active";
-
-            var userData = new object[] {
+            var loginData = new object[] {
                                 Globals.LoginModel.Name,
                                 Globals.LoginModel.EmailId,
                                 Globals.LoginModel.Active
             };
 
-            var insertUser = con.Execute(sqlquery, userData);
-            return insertUser;
+            return con.Execute(sqlquery, loginData);
         }
         public LoginModel GetUserLoginInfo()
         {
             var sqlquery = "SELECT Id, Name, EmailId, Active FROM UserLoginDetails";
-            var getData = con.FindWithQuery<LoginModel>(sqlquery);
-            return getData;
+            return con.FindWithQuery<LoginModel>(sqlquery);
         }
 
         public bool InsertUser(DailyFortuneModel userData)

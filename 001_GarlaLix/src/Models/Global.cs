@@ -29,7 +29,7 @@ namespace GarlaLix.Models
             if (VersionInfoModel.GetVersionInfo() == null)
                 VersionInfoModel.InsertVersionInfo(versionInfo);
             else
-                VersionInfoModel.UpdateUserLoginInfo(versionInfo);
+                VersionInfoModel.UpdateVersionInfo(versionInfo);
         }
 
         public static async void ObralinLink()

@@ -8,42 +8,34 @@ namespace GarlaLix.Models
         {
             string query = "INSERT INTO userEnteries(name,dob,birthTime,gender,city,country,longitude,longDir,latitude,latDir,timezone,active)VALUES(@Name,@Dob,@BirthTime,@Gender,@City,@Country,@Longitude,@LongDir,@Latitude,@LatDir,@Timezone,@Active);";
 
-            var result = Global.SQLiteConnection.Execute(query, new object[]{ userData.Name, userData.Dob, userData.BirthTime, userData.Gender, userData.City, userData.Country, userData.Longitude, userData.LongDir, userData.Latitude, userData.LatDir, userData.Timezone, userData.Active });
-            return result;
+            return Global.SQLiteConnection.Execute(query, new object[]{ userData.Name, userData.Dob, userData.BirthTime, userData.Gender, userData.City, userData.Country, userData.Longitude, userData.LongDir, userData.Latitude, userData.LatDir, userData.Timezone, userData.Active });
         }
 
-        public static int UpdatetUserDataInfo(UserData userData)
+        public static int UpdateUserDataInfo(UserData userData)
         {
-            string query = null;
+            string query = "UPDATE userEnteries SET name=@Name, dob=@Dob, birthTime=@BirthTime, gender=@Gender, city=@City, country=@Country, longitude=@Longitude, longDir=@LongDir, latitude=@Latitude, latDir=@LatDir, timezone=@Timezone, active=@Active WHERE id=@Id";
 
-            query = "UPDATE userEnteries SET name=@Name, dob=@Dob, birthTime=@BirthTime, gender=@Gender, city=@City, country=@Country, longitude=@Longitude, longDir=@LongDir, latitude=@Latitude, latDir=@LatDir, timezone=@Timezone, active=@Active WHERE id=@Id";
-
-            var result = Global.SQLiteConnection.Execute(query, new object[]{ userData.Name, userData.Dob, userData.BirthTime, userData.Gender, userData.City, userData.Country, userData.Longitude, userData.LongDir, userData.Latitude, userData.LatDir, userData.Timezone, userData.Active,userData.Id});
-            return result;
+            return Global.SQLiteConnection.Execute(query, new object[]{ userData.Name, userData.Dob, userData.BirthTime, userData.Gender, userData.City, userData.Country, userData.Longitude, userData.LongDir, userData.Latitude, userData.LatDir, userData.Timezone, userData.Active,userData.Id});
         }
 
         public static List<UserData> GetUserDataInfo()
         {
             string query = "SELECT * FROM userEnteries";
 
-            var result = Global.SQLiteConnection.Query<UserData>(query);
-            return result;
-
+            return Global.SQLiteConnection.Query<UserData>(query);
         }
 
         public static int DeleteUserInfo(int id)
         {
             string query = "DELETE FROM userEnteries WHERE id=?";
-            var result = Global.SQLiteConnection.Execute(query, id);
-            return result;
+            return Global.SQLiteConnection.Execute(query, id);
         }
 
         public static int GetUserCount(int id)
         {
             string query = "SELECT COUNT(*) FROM userEnteries WHERE id =?";
 
-            int result = Global.SQLiteConnection.ExecuteScalar<int>(query, id);
-            return result;
+            return Global.SQLiteConnection.ExecuteScalar<int>(query, id);
         }
 
         public class UserData

@@ -8,27 +8,21 @@ namespace GarlaLix.Models
         {
             string query = "INSERT INTO version VALUES(@Version);";
 
-            var result = Global.SQLiteConnection.Execute(query, new object[] { versionInfo.Version });
-            return result;
+            return Global.SQLiteConnection.Execute(query, new object[] { versionInfo.Version });
         }
 
-        public static int UpdateUserLoginInfo(VersionInfo versionInfo)
+        public static int UpdateVersionInfo(VersionInfo versionInfo)
         {
-            string query = null;
+            string query = "UPDATE version SET version=@Version";
 
-            query = "UPDATE version SET version=@Version";
-
-            var result = Global.SQLiteConnection.Execute(query, new object[] { versionInfo.Version });
-            return result;
+            return Global.SQLiteConnection.Execute(query, new object[] { versionInfo.Version });
         }
 
         public static VersionInfo GetVersionInfo()
         {
             string query = "SELECT * FROM version";
 
-            var result = Global.SQLiteConnection.FindWithQuery<VersionInfo>(query);
-            return result;
-
+            return Global.SQLiteConnection.FindWithQuery<VersionInfo>(query);
         }
 
         public class VersionInfo

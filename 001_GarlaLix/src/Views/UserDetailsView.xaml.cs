@@ -137,7 +137,7 @@ namespace GarlaLix.Views
                     _userData.LongDir = LongDir.Text;
                     _userData.LatDir = LatDir.Text;
 
-                    UpdatetUserDataInfo(_userData);
+                    UpdateUserDataInfo(_userData);
                 }
                 else
                 {
