@@ -203,13 +203,13 @@ namespace GarlaLix.Tests
                 var forgot = Assert.IsType<ForgotPassword>(Popups.Single());
                 TestPhone.WaitFor(() => forgot.FindByName<Label>("Heading").Text == "Forgot Password");
                 forgot.FindByName<Entry>("txtEmail").Text = email;
-                Click(forgot, "ButtonRecoverPassoword");
+                Click(forgot, "ButtonRecoverPassword");
                 return forgot;
             }
             var form = Recover("");
             Assert.Equal("Please enter your email address", Shown(form, "lblEmail"));
             form.FindByName<Entry>("txtEmail").Text = "lena@";
-            Click(form, "ButtonRecoverPassoword");
+            Click(form, "ButtonRecoverPassword");
             Assert.Equal("Email address is not valid", Shown(form, "lblEmail"));
             Click(form, "ButtonClose");
             Assert.Empty(Popups);

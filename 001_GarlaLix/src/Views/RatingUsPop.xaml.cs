@@ -13,12 +13,12 @@ namespace GarlaLix.Views
         public RatingUsPop()
         {
             InitializeComponent();
-            main2.IsVisible = true;
+            RateButtons.IsVisible = true;
             ProgressBarView.IsVisible = false;
             FeedbackGrid.IsVisible = true;
             Heading.IsVisible = true;
         }
-        public async void Button_Clicked(object sender, EventArgs e)
+        public async void RateUs_Clicked(object sender, EventArgs e)
         {
             await Launcher.OpenAsync(new Uri("http://play.google.com/store/apps/details?id=" + AppInfo.PackageName));
         }

@@ -18,14 +18,14 @@ namespace GarlaLix.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SideBar : FlyoutPage
     {
-        public List<MasterPageItem> _menuList { get; set; }
+        public List<MasterPageItem> MenuList { get; set; }
         public SideBar()
         {
             InitializeComponent();
         }
         public void Load()
         {
-            _menuList = new List<MasterPageItem>();
+            MenuList = new List<MasterPageItem>();
             MasterPageItem home = new MasterPageItem
             {
                 id = 1,
@@ -75,14 +75,14 @@ namespace GarlaLix.Views
                 Icon = "InviteIcon"
             };
 
-            _menuList.Add(home);
-            _menuList.Add(website);
-            _menuList.Add(youtube);
-            _menuList.Add(facebook);
-            _menuList.Add(otherApps);
-            _menuList.Add(rateUs);
-            _menuList.Add(feedback);
-            _menuList.Add(invite);
+            MenuList.Add(home);
+            MenuList.Add(website);
+            MenuList.Add(youtube);
+            MenuList.Add(facebook);
+            MenuList.Add(otherApps);
+            MenuList.Add(rateUs);
+            MenuList.Add(feedback);
+            MenuList.Add(invite);
             if (Globals.LoginModel != null && Globals.LoginModel.Active)
             {
                 BeforeLogin.IsVisible = false;
@@ -95,9 +95,9 @@ namespace GarlaLix.Views
                     Title = "Logout",
                     Icon = "Log.png"
                 };
-                _menuList.Add(logout);
+                MenuList.Add(logout);
             }
-            navigationDrawerList.ItemsSource = _menuList;
+            navigationDrawerList.ItemsSource = MenuList;
 
             Detail = new NavigationPage(new Home());
         }

@@ -119,7 +119,7 @@ namespace GarlaLix.Views
 
         private async void btnSubmit_Clicked(object sender, EventArgs e)
         {
-            if (!IsValidate())
+            if (!IsInvalid())
             {
                 var data = GetUserDataInfo().FirstOrDefault(u => (u.Name.ToLower() == _userData.Name.ToLower()));
 
@@ -158,7 +158,7 @@ namespace GarlaLix.Views
             }
         }
 
-        private bool IsValidate()
+        private bool IsInvalid()
         {
             var Name = txtName.Text;
             var Dob = txtDate.Text;
@@ -350,7 +350,7 @@ namespace GarlaLix.Views
 
                     if (!string.IsNullOrEmpty(e.NewTextValue))
                     {
-                        _userData.Longitude = e.NewTextValue; ;
+                        _userData.Longitude = e.NewTextValue;
                         lblLongValidate.IsVisible = false;
                     }
                     else
@@ -363,7 +363,7 @@ namespace GarlaLix.Views
 
                     if (!string.IsNullOrEmpty(e.NewTextValue))
                     {
-                        _userData.Latitude = e.NewTextValue; ;
+                        _userData.Latitude = e.NewTextValue;
                         lblLatValidate.IsVisible = false;
                     }
                     else

@@ -35,7 +35,7 @@ namespace GarlaLix.Views.PopUps
                 this.SubHeading.Text = "Recover your password";
                 this.Steps.Text = "Please enter your registered email id here. We will send you a password reset link to your email.";
                 this.Email.Text = "Email";
-                this.ButtonRecoverPassoword.Text = "Recover Password";
+                this.ButtonRecoverPassword.Text = "Recover Password";
                 this.ButtonClose.Text = "Close";
                 this.lblEmail.Text = "Please enter your email address"; 
             });
@@ -46,7 +46,7 @@ namespace GarlaLix.Views.PopUps
             await PopupNavigation.Instance.PopAsync();
         }
 
-        private async void ButtonRecoverPassoword_Clicked(object sender, EventArgs e)
+        private async void ButtonRecoverPassword_Clicked(object sender, EventArgs e)
         {
             try
             {
@@ -68,11 +68,11 @@ namespace GarlaLix.Views.PopUps
                     await PopupNavigation.Instance.PushAsync(new LoadScreen());
                     // Validation ran on the untrimmed text, but both server calls receive the
                     // trimmed address.
-                    var IsExist = await AstroAPI.IsUserExist(emailId.Trim());
-                    if (IsExist)
+                    var isUserExist = await AstroAPI.IsUserExist(emailId.Trim());
+                    if (isUserExist)
                     {
-                        var IsEmail = await AstroAPI.ForgotPassword(emailId.Trim());
-                        if (IsEmail)
+                        var isMailSent = await AstroAPI.ForgotPassword(emailId.Trim());
+                        if (isMailSent)
                         {
                             Globals.ClosePopup();
                             await PopupNavigation.Instance.PushAsync(new AlertPopUp("Success", "We processed your password recovery request!" + Environment.NewLine + Environment.NewLine + "A password recovery link has been sent to your email id. Please check your email in a few minutes" + Environment.NewLine + Environment.NewLine + "If you don't find the email in your inbox, please look in the Updates, Promotions & the Spam folders too."));

@@ -89,12 +89,10 @@ namespace GarlaLix.Views.Screen
 
                 await PopupNavigation.Instance.PushAsync(new LoadScreen(), true);
 
-                isPasswordValid = false;
-
                 if (userLoginInfo.Platform == AuthPlatform.Email)
                 {
-                    var IsPasswordValid = await AstroAPI.IsPasswordValid(userLoginInfo.EmailId, userLoginInfo.Password);
-                    if (Convert.ToBoolean(IsPasswordValid.error))
+                    var passwordCheck = await AstroAPI.IsPasswordValid(userLoginInfo.EmailId, userLoginInfo.Password);
+                    if (passwordCheck.error)
                     {
                         isEmailIdExist = false;
                         isPasswordValid = false;
@@ -102,7 +100,7 @@ namespace GarlaLix.Views.Screen
                     else
                     {
                         isEmailIdExist = true;
-                        isPasswordValid = Convert.ToBoolean(IsPasswordValid.data);
+                        isPasswordValid = passwordCheck.data;
                     }
                 }
                 else

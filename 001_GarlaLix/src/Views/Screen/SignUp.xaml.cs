@@ -131,7 +131,7 @@ namespace GarlaLix.Views.Screen
                 Globals.LoginModel.EmailId = resultModel.Data.Email;
                 Globals.LoginModel.Active = true;
 
-                if (DependencyService.Get<ISQLite>().GetUserLoginInfo() is var userLogin && userLogin != null)
+                if (DependencyService.Get<ISQLite>().GetUserLoginInfo() != null)
                 {
                     DependencyService.Get<ISQLite>().UpdateUserLoginInfo();
                 }
