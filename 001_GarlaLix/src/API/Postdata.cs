@@ -19,11 +19,10 @@ namespace GarlaLix.API
         {
             try
             {
-                RestClient webClient = client;
                 var request = new RestRequest(url, Method.GET);
                 ServicePointManager.MaxServicePointIdleTime = 10000;
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                RestResponse response = (RestResponse)webClient.Execute(request);
+                IRestResponse response = client.Execute(request);
                 dynamic responseContent = JsonConvert.DeserializeObject(response.Content);
                 return Convert.ToBoolean(((JObject)responseContent)["result"].Value<string>());
             }
@@ -49,7 +48,7 @@ namespace GarlaLix.API
                 request.AddParameter("time", dailyFortuneModel.TotalDateTime);
                 request.AddParameter("utcdiff",dailyFortuneModel.Timezone);
                 request.Timeout = 60 * 1000;
-                RestResponse response = (RestResponse)client.Execute(request);
+                IRestResponse response = client.Execute(request);
                 RootObject myList = JsonConvert.DeserializeObject<RootObject>(response.Content);
                 return myList;
             }

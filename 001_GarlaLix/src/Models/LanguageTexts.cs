@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 
 namespace GarlaLix.Models
 {
-    public class P1
+    public class LanguageTexts
     {
         [JsonProperty("home")]
         public string Home { get; set; }
@@ -50,7 +50,7 @@ namespace GarlaLix.Models
         public string NIStyle { get; set; }
 
         [JsonProperty("sIStyle")]
-        public string sIStyle { get; set; }
+        public string SIStyle { get; set; }
 
         [JsonProperty("submit")]
         public string Submit { get; set; }
@@ -161,7 +161,7 @@ namespace GarlaLix.Models
         public string MantraForMercury { get; set; }
 
         [JsonProperty("mantraForVenus")]
-        public string mantraForVenus { get; set; }
+        public string MantraForVenus { get; set; }
 
         [JsonProperty("mantraForMars")]
         public string MantraForMars { get; set; }
@@ -200,7 +200,7 @@ namespace GarlaLix.Models
         public string MantraForEducation { get; set; }
 
         [JsonProperty("mantraForjob")]
-        public string MantraForjob { get; set; }
+        public string MantraForJob { get; set; }
 
         [JsonProperty("mantraForBusiness")]
         public string MantraForBusiness { get; set; }
@@ -323,6 +323,6 @@ namespace GarlaLix.Models
         public string RecoverPasswordSubheading { get; set; }
 
         [JsonProperty("recoverPassword")]
-        public string recoverPassword { get; set; }
+        public string RecoverPassword { get; set; }
     }
 }

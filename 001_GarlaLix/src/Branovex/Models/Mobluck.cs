@@ -340,12 +340,11 @@ namespace Branovex.Models
                     return 75;
                 case 3:
                 case 7:
-    
-                        return 50; 
+                    return 50;
                 case 6:
                 case 8:
                 case 12:
-                        return 12;
+                    return 12;
             }
             return 0;
         }
@@ -550,7 +549,7 @@ namespace Branovex.Models
                 case House.Sixth:
                     return 90;
                 case House.Eighth:
-                    return 00;
+                    return 0;
                 case House.Ninth:
                 case House.Eleventh:
                 case House.Twelveth:
