@@ -160,7 +160,7 @@ namespace GarlaLix.Views
 
         }
 
-        private void MasterDetailPage_Appearing(object sender, EventArgs e)
+        private void SideBar_Appearing(object sender, EventArgs e)
         {
             Load();
         }
