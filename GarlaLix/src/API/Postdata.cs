@@ -49,8 +49,7 @@ namespace GarlaLix.API
                 request.AddParameter("utcdiff",dailyFortuneModel.Timezone);
                 request.Timeout = 60 * 1000;
                 IRestResponse response = client.Execute(request);
-                RootObject myList = JsonConvert.DeserializeObject<RootObject>(response.Content);
-                return myList;
+                return JsonConvert.DeserializeObject<RootObject>(response.Content);
             }
             catch (Exception ex)
             {
